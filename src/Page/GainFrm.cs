@@ -59,6 +59,17 @@ namespace SelvoRo.Page
 			}
 		}
 
+		/// <summary>
+		/// 增益推子改变: 保存到 Common, 显示 dB (值 = dB*10+1000), 发送本通道的 Common
+		/// </summary>
+		private void TrackBar_ValueChanged(object sender, EventArgs e)
+		{
+			WTrackBar Control=(WTrackBar)sender;
+			MainFrm.channeData.Common[Control.TabIndex].Data.Gain=(ushort)Control.Value;
+			Gain[Control.TabIndex].Text=((Control.Value-1000)/10f).ToString("0.0")+"dB";
+			SendData.SendToCachePool(2,(byte)Control.TabIndex,0,MainFrm.channeData.Common[Control.TabIndex].Data);
+		}
+
 		private void Gain_MouseWheel(object sender, MouseEventArgs e)
 		{
 			TextBox Control=(TextBox)sender;

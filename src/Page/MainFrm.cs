@@ -248,6 +248,7 @@ namespace SelvoRo.Page
                                             // 14. Any unused bytes become characters in the
                                             // string, since nothing trims them.
                                             channeData.ModeNameArray[e.reportBuff[6]] = Encoding.GetEncoding("GBK").GetString(e.reportBuff, 14, 48);
+                                            SystemFrm.taskSearch.Com_Mode.Items[e.reportBuff[6]] = channeData.ModeNameArray[e.reportBuff[6]];
                                             break;
                                         // The system-data reply is handled as the end of a full
                                         // read. It refreshes the current page, hides the progress
@@ -326,8 +327,8 @@ namespace SelvoRo.Page
                                                 }
 
                                                 channeData.Noise.Data.Noise = (UInt16)(e.reportBuff[14] + (e.reportBuff[15] << 8));
-                                                channeData.Noise.Data.Attack = e.reportBuff[15];
-                                                channeData.Noise.Data.Release = e.reportBuff[16];
+                                                channeData.Noise.Data.Attack = e.reportBuff[16];
+                                                channeData.Noise.Data.Release = e.reportBuff[17];
                                                 ReadProgressBar.Visible = true;
                                             }
                                             ));
