@@ -157,6 +157,23 @@ namespace SelvoRo.Tests
         }
 
         /// <summary>
+        /// A device report as PROTOCOL.md lays it out (byte 3 0x05 reply or 0x06 push), handed to
+        /// MainFrm.hid_DataReceived as the HID link's reading thread does.
+        /// </summary>
+        public static void Receive(byte kind, byte function, Action<byte[]> fill, bool goodChecksum = true)
+        {
+            byte[] b = new byte[64];
+            b[0] = 0xB8; b[1] = 0x8B; b[3] = kind; b[4] = 0x38; b[5] = function; b[63] = 0x0D;
+            fill(b);
+            int x = 0;
+            for (int i = 0; i < 62; i++)
+                x ^= b[i];
+            b[62] = (byte)(x ^ (x >> 3) ^ (goodChecksum ? 0 : 1));
+            Start();
+            Call(Form, "hid_DataReceived", MainFrm.hid, new HID.report(0, b));
+        }
+
+        /// <summary>
         /// A key as the text box's PreviewKeyDown gets it.
         /// </summary>
         public static void Key(Control box, string text, Keys key)

@@ -15,6 +15,8 @@ namespace SelvoRo.MyControl.Panel
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
             this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             this.UpdateStyles();
+            // 默认透明, 显示父控件的绘制 (如 WSignalBar 的电平条)
+            this.BackColor = System.Drawing.Color.Transparent;
         }
     }
 }
