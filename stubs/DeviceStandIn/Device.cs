@@ -86,7 +86,7 @@ namespace DeviceStandIn
                     }
                 }
                 FillDefaults(m);
-                ModeNames[m] = "模式 " + (m + 1);
+                ModeNames[m] = "场景 " + (m + 1);
             }
             state = loader ? State.Loader : State.Normal;
         }
