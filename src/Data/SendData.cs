@@ -19,31 +19,17 @@ namespace SelvoRo
         public static bool IsPass;
 
         /// <summary>
-        /// 把记录 (或记录数组) 按字节分成 10 字节一块, 每块一帧放进缓存池
+        /// 把一个记录放进缓存池, 一帧: 6 通道, 7 序号 (均衡为段号 0-11, 其它为 0), 8 起为记录
         /// </summary>
-        public static void SendToCachePool(byte op, byte channel, byte type, object data)
+        public static void SendToCachePool(byte op, byte channel, byte type, object data, byte index = 0)
         {
             if (!IsPass)
                 return;
-            List<byte> bytes = new List<byte>();
-            if (data is Array array)
-            {
-                foreach (object item in array)
-                    bytes.AddRange(StructToBytes(item));
-            }
-            else
-                bytes.AddRange(StructToBytes(data));
-
-            List<byte> frames = new List<byte>();
-            for (int chunk = 0; chunk * 10 < bytes.Count; chunk++)
-            {
-                byte[] payload = new byte[12];
-                payload[0] = channel;
-                payload[1] = (byte)chunk;
-                bytes.CopyTo(chunk * 10, payload, 2, Math.Min(10, bytes.Count - chunk * 10));
-                frames.AddRange(Frame(op, type, payload));
-            }
-            CacheArray.AddRange(frames);
+            byte[] payload = new byte[12];
+            payload[0] = channel;
+            payload[1] = index;
+            StructToBytes(data).CopyTo(payload, 2);
+            CacheArray.AddRange(Frame(op, type, payload));
         }
 
         /// <summary>

@@ -299,6 +299,7 @@ namespace SelvoRo.Page
                                                 RefreshPage();
                                                 ReadProgressBar.Value = 0;
                                                 ReadProgressBar.Visible = false;
+                                                Heartbeat = 0;
                                                 HeartbeatTimer.Start();
                                                 SendData.IsPass = true;
                                                 channeData.IsCall = false;

@@ -47,9 +47,9 @@ namespace SelvoRo.Page
             SendData.SendToCachePool(0x02, (byte)Channel, 0x04, MainFrm.channeData.Compressor[Channel].Data);
         }
 
-        private void SendEQ()
+        private void SendEQ(int band)
         {
-            SendData.SendToCachePool(0x02, (byte)Channel, 0x08, MainFrm.channeData.EQ[Channel].Data);
+            SendData.SendToCachePool(0x02, (byte)Channel, 0x08, MainFrm.channeData.EQ[Channel].Data[band], (byte)band);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace SelvoRo.Page
             WTrackBar Control = (WTrackBar)sender;
             MainFrm.channeData.EQ[Channel].Data[Control.TabIndex].Gain = (ushort)Control.Value;
             EQGain[Control.TabIndex].Text = GainText(Control.Value, 240);
-            SendEQ();
+            SendEQ(Control.TabIndex);
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace SelvoRo.Page
             if (ParseEnter(e, Control.Text.Replace("Hz", ""), 20, 20000, out int value))
             {
                 MainFrm.channeData.EQ[Channel].Data[Control.TabIndex].Freq = (ushort)value;
-                SendEQ();
+                SendEQ(Control.TabIndex);
             }
             if (e.KeyCode == Keys.Enter)
                 Control.Text = MainFrm.channeData.EQ[Channel].Data[Control.TabIndex].Freq.ToString();
@@ -190,7 +190,7 @@ namespace SelvoRo.Page
                         index = i;
                 }
                 MainFrm.channeData.EQ[Channel].Data[Control.TabIndex].Q = (ushort)index;
-                SendEQ();
+                SendEQ(Control.TabIndex);
             }
             if (e.KeyCode == Keys.Enter)
                 Control.Text = (Communal.m_nQ[MainFrm.channeData.EQ[Channel].Data[Control.TabIndex].Q] / 10.0).ToString();
@@ -205,7 +205,7 @@ namespace SelvoRo.Page
             if (Control.Checked)
             {
                 MainFrm.channeData.EQ[Channel].Data[Control.TabIndex].Type = Convert.ToByte(Control.Tag);
-                SendEQ();
+                SendEQ(Control.TabIndex);
             }
         }
         #endregion

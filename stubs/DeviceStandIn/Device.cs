@@ -36,6 +36,10 @@ namespace DeviceStandIn
         /// Every checked normal-mode frame received (the whole 64-byte report), in order.
         /// </summary>
         public readonly List<byte[]> Frames = new List<byte[]>();
+        /// <summary>
+        /// While true, normal-mode frames go unanswered and unstored, as a device that stopped.
+        /// </summary>
+        public volatile bool Silent;
 
         /// <summary>
         /// True while in loader mode (product id 0x2817).
@@ -342,9 +346,9 @@ namespace DeviceStandIn
 
         private void NormalFrame(Link link, byte[] f)
         {
-            if (f[0] != 0xB8 || f[1] != 0x8B || f[19] != 0x0D || f[18] != Checksum(f, 18))
+            if (Silent || f[0] != 0xB8 || f[1] != 0x8B || f[19] != 0x0D || f[18] != Checksum(f, 18))
             {
-                return;   // not a frame, or a damaged one
+                return;   // silent, not a frame, or a damaged one
             }
             lock (Frames)
             {
@@ -395,10 +399,10 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// A write (op 0x02): 10 bytes of chunk `chunk` of the current mode's record, clipped at
-        /// the record's end.
+        /// A write (op 0x02): the current mode's record, one frame; for type 0x08 band `index`
+        /// (8 bytes) of the channel's EQ record.
         /// </summary>
-        private void Store(byte type, byte channel, byte chunk, byte[] f)
+        private void Store(byte type, byte channel, byte index, byte[] f)
         {
             if (type >= RecordLength.Length || (PerChannel[type] && channel >= 16))
             {
@@ -407,8 +411,8 @@ namespace DeviceStandIn
             lock (sync)
             {
                 byte[] record = Record(Mode, type, channel);
-                int at = chunk * 10;
-                int count = Math.Min(10, record.Length - at);
+                int at = index * 8;
+                int count = Math.Min(8, record.Length - at);
                 if (count > 0)
                 {
                     Array.Copy(f, 8, record, at, count);

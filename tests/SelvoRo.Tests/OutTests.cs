@@ -59,6 +59,7 @@ namespace SelvoRo.Tests
             App.Connect();
             App.ShowPage("Bt_Out2");
             OutFrm page = OutFrm.taskSearch;
+            byte[] before = (byte[])App.Device.Record(App.Device.Mode, 0x08, 1).Clone();
             App.Key(page.Frequency[4], "25000", Keys.Enter);
             App.Key(page.QValue[4], "4.4", Keys.Enter);
             App.Key(page.Threshold, "-90", Keys.Enter);
@@ -83,6 +84,9 @@ namespace SelvoRo.Tests
                 return Word(eq, 32) == 20000 && eq[32 + 7] == 1 && Word(App.Device.Record(App.Device.Mode, 0x04, 1), 0) == 0
                     && Word(xover, 0) == 20 && xover[2] == 1 && xover[3] == 2;
             });
+            byte[] after = App.Device.Record(App.Device.Mode, 0x08, 1);
+            for (int i = 0; i < 96; i++)
+                Assert.True(i / 8 == 4 || after[i] == before[i], "band " + i / 8 + " changed");
         }
     }
 }
