@@ -174,6 +174,15 @@ namespace SelvoRo.Tests
         }
 
         /// <summary>
+        /// Waits for the program's message box and closes it, as the user clicks OK.
+        /// </summary>
+        public static void CloseMessageBox()
+        {
+            WaitUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox")));
+            Ui(() => Application.OpenForms.Cast<Form>().First(f => f.GetType().Name.Contains("MessageBox")).Close());
+        }
+
+        /// <summary>
         /// A key as the text box's PreviewKeyDown gets it.
         /// </summary>
         public static void Key(Control box, string text, Keys key)

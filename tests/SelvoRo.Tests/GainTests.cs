@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using SelvoRo.Page;
 using Xunit;
@@ -35,8 +34,7 @@ namespace SelvoRo.Tests
             App.ShowPage("Bt_Gain");
             App.Ui(() => GainFrm.taskSearch.TrackBars[2].Value = 1010);
             App.Form.BeginInvoke((MethodInvoker)(() => App.Key(GainFrm.taskSearch.Gain[2], "loud", Keys.Enter)));
-            App.WaitUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox")));
-            App.Ui(() => Application.OpenForms.Cast<Form>().First(f => f.GetType().Name.Contains("MessageBox")).Close());
+            App.CloseMessageBox();
             App.WaitUntil(() => GainFrm.taskSearch.Gain[2].Text == "1.0dB");
             Assert.Equal(1010, App.Ui(() => GainFrm.taskSearch.TrackBars[2].Value));
         }
