@@ -108,6 +108,8 @@ namespace SelvoRo.Page
 						value++;
 						if (value > 5000)
 							value = 5000;
+						else if (value < 0)
+							value = 0;
 						Control.Text=(value/10f).ToString("0.0")+"ms";
 						MainFrm.channeData.Common[Control.TabIndex].Data.Delay=(ushort)value;
 						break;
@@ -116,6 +118,8 @@ namespace SelvoRo.Page
 						value--;
 						if ( value < 0 )
 							value=0;
+						else if (value > 5000)
+							value = 5000;
 						Control.Text=(value/10f).ToString("0.0")+"ms";
                         MainFrm.channeData.Common[Control.TabIndex].Data.Delay = (ushort)value;
 						break;
@@ -142,15 +146,19 @@ namespace SelvoRo.Page
 		{
 			//利用TAB也可以进行检测
 			TextBox Control=(TextBox)sender;
-			// This handler has no try block, so text that cannot be parsed throws from the wheel
-			// event.
-			float value=( float.Parse(Control.Text.Replace("ms","") ) ) *10;
+			// As with the keys, text that cannot be parsed changes and sends nothing.
+			float value;
+			if ( !float.TryParse(Control.Text.Replace("ms",""), out value) )
+				return;
+			value*=10;
 
             if (e.Delta > 1)
             {
                 value++;
                 if (value > 5000)
                     value = 5000;
+                else if (value < 0)
+                    value = 0;
                 MainFrm.channeData.Common[Control.TabIndex].Data.Delay = (ushort)value;
             }
             else
@@ -158,6 +166,8 @@ namespace SelvoRo.Page
                 value--;
                 if (value < 0)
                     value = 0;
+                else if (value > 5000)
+                    value = 5000;
                 MainFrm.channeData.Common[Control.TabIndex].Data.Delay = (ushort)value;
             }
             Control.Text = (value / 10f).ToString("0.0") + "ms";

@@ -83,11 +83,10 @@ namespace SelvoRo.Page
         /// <param name="obj"></param>
         private void CachePool(object obj)
         {
-            // Any exception ends the loop and the thread for good, so no further queued frames are
-            // sent for the life of the form.
-            try
+            // An exception ends only this pass; the next pass goes on with the queue.
+            while (true)
             {
-                while (true)
+                try
                 {
                     // Data is sent only in whole 20-byte frames. Fewer than 20 queued bytes stay
                     // in the queue until more arrive, so every command must add a multiple of 20
@@ -114,8 +113,8 @@ namespace SelvoRo.Page
                     }
                     Thread.Sleep(1);
                 }
+                catch (Exception) { ; }
             }
-            catch (Exception) { ; }
         }
 
         /// <summary>
@@ -1181,8 +1180,8 @@ namespace SelvoRo.Page
                     break;
                 case 4:
                     PageSwitching(Bt_Home, null);
-                    Communal.IsRefresh = true;
                     InitializationChannelData();
+                    Communal.IsRefresh = true;
                     RecoveryTimer.Enabled = false;
                     // Opacity takes 0 to 1, and any value above 1 is treated as fully opaque.
                     this.Opacity = 100;

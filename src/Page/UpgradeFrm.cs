@@ -170,8 +170,14 @@ namespace SelvoRo.Page
             byte csumSta = 0;
             byte csumEnd = 0;
             int length = mWorkData.SourceDataByte.Length;
-            // Trailer offsets are read before the marker check, so a file shorter than 11 bytes
-            // throws here rather than being reported as a wrong file.
+            // The reordering below needs an image of at least 190 bytes, so a shorter file is
+            // reported as a wrong file before any offset is read.
+            if (length < 190 + 24)
+            {
+                SetPrintLog(Color.Red, MainFrm.channeData.Language == 0 ? "文件错误,不是升级文件" : "File error, not an upgrade file");
+                Download.Enabled = false;
+                return;
+            }
             int version = mWorkData.SourceDataByte[length - 11];
             byte checkDataXor = mWorkData.SourceDataByte[length - 10];
             byte checkDataAdd = mWorkData.SourceDataByte[length - 8];
@@ -187,9 +193,7 @@ namespace SelvoRo.Page
                 && (mWorkData.SourceDataByte[3] == 'r') && (mWorkData.SourceDataByte[4] == 't') && (mWorkData.SourceDataByte[length - 3] == 'E')
                 && (mWorkData.SourceDataByte[length - 2] == 'n') && (mWorkData.SourceDataByte[length - 1] == 'd'))
             {
-                // The reordering below reads source indices up to 202 and up to length-12. The
-                // file must therefore be long enough for these indices, or an
-                // IndexOutOfRangeException is thrown.
+                // The reordering below reads source indices up to 202 and up to length-12.
                 mWorkData.DataByte = new byte[length - 24];
                 fileXor = 0;
                 // The file checks cover bytes 0 to length-7, so they stop just before the stored
@@ -341,13 +345,14 @@ namespace SelvoRo.Page
                         // are little-endian 16-bit values at 5, 7 and 9, followed by 10 model
                         // bytes at 11.
                         case 0:
-                            mWorkData.BootloderVer = (mreport[5] | (mreport[6] << 8));
                             mWorkData.HardWareVer = (mreport[7] | (mreport[8] << 8));
                             mWorkData.SoftWareVer = (mreport[9] | (mreport[10] << 8));
                             for (int i = 0; i < 10; i++)
                             {
                                 mWorkData.DeviceModebyte[i] = mreport[11 + i];
                             }
+                            // Written last: the worker goes on as soon as this is not 0.
+                            mWorkData.BootloderVer = (mreport[5] | (mreport[6] << 8));
                             break;
                         // Type 1 is a transfer reply: 0xAA at [5] means ACK and 0xEE means NACK.
                         // Any other value leaves the flag as it was, so the waiting state runs on
@@ -591,7 +596,7 @@ namespace SelvoRo.Page
                                 }
                                 else
                                 {
-                                    SetPrintLog(Color.Red, "\r\n版本查询错误");
+                                    SetPrintLog(Color.Red, "\r\nVersion query error");
                                 }
                                 mWorkData.BootloderVer = 0;
                             }
@@ -678,13 +683,13 @@ namespace SelvoRo.Page
                         SendBuffbyte[11] = ((byte)(((_serialstruct.PackLength) & 0xFF00) >> 8));
                         SendBuffbyte[12] = ((byte)(((_serialstruct.PackLength) & 0xFF0000) >> 16));
                         SendBuffbyte[13] = ((byte)(((_serialstruct.PackLength) & 0xFF000000) >> 24));
+                        // The flag is cleared before sending, so an ACK that comes at once is
+                        // kept.
+                        mWorkData.DownLoadReceiveAckFlag = 0;
                         // The header goes out as type 1 with 14 bytes. Bytes 0-3 are not set here,
                         // so they keep whatever the buffer already held.
                         UartDataSend(1, 1, SendBuffbyte, 14);
                         runstep = 2;
-                        // The flag is cleared after sending, so an ACK for this header is expected
-                        // to arrive after this line.
-                        mWorkData.DownLoadReceiveAckFlag = 0;
                         mWorkData.timerTickNow = mWorkData.timerTick;
 
                         mProcessvale += mProcessvalestep;
@@ -726,6 +731,7 @@ namespace SelvoRo.Page
                     case 3:
                         if (mWorkData.DownLoadReceiveAckFlag == ACKReceive)
                         {
+                            mWorkData.DownLoadReceiveAckFlag = WaitReceive;
                             if (sendpack == TotalPack - 1)
                             {
                                 if (LastDataLength == 0)
@@ -766,7 +772,6 @@ namespace SelvoRo.Page
                                 SendBuffbyte = UartDataSend((uint)sendpack, SendBuffbyte, (byte)_serialstruct.PackLength);
                                 HidWriteData(SendBuffbyte);
                             }
-                            mWorkData.DownLoadReceiveAckFlag = WaitReceive;
                             if (sendpack < TotalPack)
                             {
                                 sendpack++;
@@ -804,8 +809,10 @@ namespace SelvoRo.Page
                         break;
 
                     // The XOR result is cleared by the next loop. The end command (type 3) always
-                    // carries 14 zero bytes.
+                    // carries 14 zero bytes, in a fresh buffer: a short last frame may have been
+                    // fewer than 14 bytes.
                     case 5:
+                        SendBuffbyte = new byte[_serialstruct.PackLength + 12];
                         for (i = 0; i < _serialstruct.Length; i++)
                         {
                             SendBuffbyte[0] ^= _serialstruct.stbytes[i];
@@ -815,8 +822,8 @@ namespace SelvoRo.Page
                             SendBuffbyte[i] = 0;
                         }
 
-                        UartDataSend(3, 1, SendBuffbyte, 14);
                         mWorkData.DownLoadReceiveAckFlag = WaitReceive;
+                        UartDataSend(3, 1, SendBuffbyte, 14);
                         runstep = 6;
                         break;
                     case 6:
@@ -940,6 +947,10 @@ namespace SelvoRo.Page
             }
             else
             {
+                // Load has added these handlers already: they are taken off first, so each reply
+                // and each removal is handled once.
+                hidUpdata.DataReceived -= new EventHandler<report>(hid_DataReceivedUpData);
+                hidUpdata.DeviceRemoved -= new EventHandler(hid_DeviceRemoved);
                 hidUpdata.DataReceived += new EventHandler<report>(hid_DataReceivedUpData);
                 hidUpdata.DeviceRemoved += new EventHandler(hid_DeviceRemoved);
                 UInt16 vid = Convert.ToUInt16("1816", 16);
@@ -1075,7 +1086,9 @@ namespace SelvoRo.Page
                 case 0x84:    //WM_NCHITTEST 
                     base.WndProc(ref m);
                     // LParam holds screen coordinates: x in the low word and y in the high word.
-                    Point vPoint = new Point((int)(m.LParam) & 0xFFFF, (int)(m.LParam) >> 16 & 0xFFFF);
+                    // Both are signed 16-bit values: left of or above the primary screen they are
+                    // negative.
+                    Point vPoint = new Point((short)((int)(m.LParam) & 0xFFFF), (short)((int)(m.LParam) >> 16 & 0xFFFF));
                     vPoint = PointToClient(vPoint);
                     if (vPoint.X <= 5)
                         if (vPoint.Y <= 5)
@@ -1121,6 +1134,20 @@ namespace SelvoRo.Page
         private void titleClose_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+        /// <summary>
+        /// The device link is static and outlives the dialog. Unless a transfer is still running
+        /// on them, its handlers come off and the tick timer is released.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (mDownloadDataThread == null || !mDownloadDataThread.IsAlive)
+            {
+                hidUpdata.DataReceived -= new EventHandler<report>(hid_DataReceivedUpData);
+                hidUpdata.DeviceRemoved -= new EventHandler(hid_DeviceRemoved);
+                Systemtimer.Dispose();
+            }
+            base.OnFormClosed(e);
         }
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern bool LockWindowUpdate(nint hWndLock);

@@ -704,8 +704,7 @@ namespace DeviceStandIn
                         return;
                 }
             }
-            // UpgradeFrm clears its ACK flag just after each write, so answer a little later,
-            // as a device writing its flash does.
+            // Answer a little later, as a device writing its flash does.
             Thread.Sleep(10);
             Send(link, LoaderReply(type == 0 ? (byte)0 : (byte)1, answer));
         }

@@ -29,6 +29,26 @@ namespace SelvoRo.Tests
         }
 
         [Fact]
+        public void DelayKeysAndWheel_KeepTheDelayIn0To500ms_AndIgnoreText()
+        {
+            App.ShowPage("Bt_Gain");
+            TextBox box = GainFrm.taskSearch.Delay[3];
+            App.Key(box, "-5ms", Keys.Up);
+            Assert.Equal(0u, MainFrm.channeData.Common[3].Data.Delay);
+            App.Key(box, "600ms", Keys.Down);
+            Assert.Equal(5000u, MainFrm.channeData.Common[3].Data.Delay);
+            App.Ui(() =>
+            {
+                box.Text = "-5ms";
+                App.Call(box, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
+                Assert.Equal(0u, MainFrm.channeData.Common[3].Data.Delay);
+                box.Text = "abc";
+                App.Call(box, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+                Assert.Equal(0u, MainFrm.channeData.Common[3].Data.Delay);
+            });
+        }
+
+        [Fact]
         public void GainTextThatDoesNotParse_IsRestored()
         {
             App.ShowPage("Bt_Gain");

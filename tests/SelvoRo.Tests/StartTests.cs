@@ -40,6 +40,7 @@ namespace SelvoRo.Tests
             Assert.Equal(88, MainFrm.channeData.EQ[0].Data[0].Q);
             Assert.Equal(1000, MainFrm.channeData.Common[15].Data.Gain);
             Assert.Equal(80, MainFrm.channeData.Source.Data.Source);
+            Assert.True(SelvoRo.CurveAlgorithm.Communal.IsRefresh);
         }
     }
 }

@@ -12,7 +12,12 @@ namespace SelvoRo.Tests
 {
     public class UpgradeTests
     {
-        private static readonly byte[] Image = Enumerable.Range(0, 1001).Select(i => (byte)(i * 7 + i / 13)).ToArray();
+        private static byte[] Bytes(int length)
+        {
+            return Enumerable.Range(0, length).Select(i => (byte)(i * 7 + i / 13)).ToArray();
+        }
+
+        private static readonly byte[] Image = Bytes(1001);
 
         /// <summary>
         /// An upgrade file as UnPacking reads it: "Start", 8 header bytes, the image reordered,
@@ -79,9 +84,15 @@ namespace SelvoRo.Tests
             });
         }
 
-        [Fact]
-        public void Download_SendsTheWholeImageToTheLoader()
+        /// <summary>
+        /// 1001 bytes end in a 13-byte packet, 1041 bytes in a 1-byte one.
+        /// </summary>
+        [Theory]
+        [InlineData(1001)]
+        [InlineData(1041)]
+        public void Download_SendsTheWholeImageToTheLoader(int length)
         {
+            byte[] image = Bytes(length);
             App.Disconnect();
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -96,7 +107,7 @@ namespace SelvoRo.Tests
                 App.Form.BeginInvoke((MethodInvoker)(() => App.Form.Online.PerformClick()));
                 App.WaitUntil(() => Application.OpenForms.OfType<UpgradeFrm>().Any(f => f.Visible));
                 UpgradeFrm form = App.Ui(() => Application.OpenForms.OfType<UpgradeFrm>().First());
-                App.Ui(() => Open(form, UpgradeFile(Image)));
+                App.Ui(() => Open(form, UpgradeFile(image)));
                 App.Ui(() => form.Download.PerformClick());
                 App.WaitUntil(() => Log(form).Contains("下载成功") || Log(form).Contains("下载失败"), 30000);
                 App.Ui(() =>
@@ -104,8 +115,12 @@ namespace SelvoRo.Tests
                     Assert.DoesNotContain("下载失败", Log(form));
                     Assert.Equal(100, App.Get<ProgressBar>(form, "PB_DownloadProgress").Value);
                 });
-                Assert.Equal(Image, loader.Image);
+                Assert.Equal(image, loader.Image);
                 App.WaitUntil(() => !loader.Loader, 5000);
+                // The loader restarts and drops the link: the dialog says so once.
+                App.WaitUntil(() => Log(form).Contains("连接断开"), 5000);
+                System.Threading.Thread.Sleep(300);
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(Log(form), "连接断开"));
                 App.Ui(() => form.Close());
             }
             finally

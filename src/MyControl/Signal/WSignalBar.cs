@@ -222,14 +222,15 @@ namespace SelvoRo.MyControl.Signal
             Pen pen = new Pen(_BorderColor, 1);
             Rectangle r = new Rectangle(0, 0, Width - 1, Height - 1);
             gp.DrawRectangle(pen, r);
+            pen.Dispose();
         }
 
         private void DrawBlock(Graphics gp)
         {
             brush = new LinearGradientBrush(this.ClientRectangle, _BlockGradualColor, _BlockColor, LinearGradientMode.Vertical);
-            float hg = ((Panel.Height) - ((float)Panel.Height / (float)MaxValue)* Value)-8;
+            float hg = ((Panel.Height) - ((float)Panel.Height / (float)(MaxValue - MinValue))* (Value - MinValue))-8;
             if (hg <= 0)
-                hg = ((float)Panel.Height / (float)MaxValue);
+                hg = ((float)Panel.Height / (float)(MaxValue - MinValue));
 
             if (hg < Old)
             {
@@ -240,18 +241,20 @@ namespace SelvoRo.MyControl.Signal
                 
             else
                 gp.FillRectangle(brush, 1, Old, Width - 3, 5);
+            brush.Dispose();
         }
 
         private void DrawArticle(Graphics gp, float hg = 0.0f)
         {
             Brush brush = new LinearGradientBrush(this.ClientRectangle, _SignalGradualColor, _SignalColor, LinearGradientMode.Vertical);
-            hg = (Panel.Height) - ((float)Panel.Height / (float)MaxValue * Value);
+            hg = (Panel.Height) - ((float)Panel.Height / (float)(MaxValue - MinValue) * (Value - MinValue));
             if (hg <= 0)
-                hg = ((float)Panel.Height / (float)MaxValue);
+                hg = ((float)Panel.Height / (float)(MaxValue - MinValue));
             if (hg >= Panel.Height)
-                hg = Panel.Height+((float)Panel.Height / (float)MaxValue);
+                hg = Panel.Height+((float)Panel.Height / (float)(MaxValue - MinValue));
 
             gp.FillRectangle(brush, 1, hg, Panel.Width - 3, Panel.Height);
+            brush.Dispose();
         }
 
         private void timer_Tick(object sender, EventArgs e)
