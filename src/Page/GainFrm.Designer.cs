@@ -12,12 +12,12 @@ namespace SelvoRo.Page
 	/// </summary>
 	public partial class GainFrm
 	{
-		public static GainFrm taskSearch = null;
+		public static GainFrm Instance = null;
 
 		public GainFrm()
 		{
 			InitializeComponent();
-			taskSearch = this;
+			Instance = this;
 		}
 
 		/// <summary>

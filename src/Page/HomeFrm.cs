@@ -10,7 +10,7 @@ namespace SelvoRo.Page
     /// </summary>
     public class HomeFrm : Form
     {
-        public static HomeFrm taskSearch = null;
+        public static HomeFrm Instance = null;
         /// <summary>
         /// 输出名称, 与 MainFrm 的输出按钮顺序相同
         /// </summary>
@@ -19,7 +19,7 @@ namespace SelvoRo.Page
         public HomeFrm()
         {
             InitializeComponent();
-            taskSearch = this;
+            Instance = this;
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace SelvoRo.Page
         /// This is set in the constructor so that other forms can reach the single main form
         /// instance.
         /// </summary>
-        public static MainFrm taskSearch = null;
+        public static MainFrm Instance = null;
         /// <summary>
         /// 当前频道数据
         /// </summary>
@@ -67,7 +67,7 @@ namespace SelvoRo.Page
             // Event handlers are attached only after the controls exist, because replies update
             // those controls.
             InitializeComponent();
-            taskSearch = this;
+            Instance = this;
             hid.DataReceived += new EventHandler<HID.report>(hid_DataReceived);
             hid.DeviceRemoved += new EventHandler(hid_DeviceRemoved);
             // The send loop runs on a background thread, so it does not keep the process alive
@@ -247,7 +247,7 @@ namespace SelvoRo.Page
                                             // 14. Any unused bytes become characters in the
                                             // string, since nothing trims them.
                                             channeData.ModeNameArray[e.reportBuff[6]] = Encoding.GetEncoding("GBK").GetString(e.reportBuff, 14, 48);
-                                            SystemFrm.taskSearch.Com_Mode.Items[e.reportBuff[6]] = channeData.ModeNameArray[e.reportBuff[6]];
+                                            SystemFrm.Instance.Com_Mode.Items[e.reportBuff[6]] = channeData.ModeNameArray[e.reportBuff[6]];
                                             break;
                                         // The system-data reply is handled as the end of a full
                                         // read. It refreshes the current page, hides the progress
@@ -260,18 +260,18 @@ namespace SelvoRo.Page
                                                 // straight into the combo boxes. A value past the
                                                 // item count throws, and the enclosing catch drops
                                                 // the rest of this reply.
-                                                SystemFrm.taskSearch.Com_Mode.SelectedIndex = (int)channeData.CurrentMode;
-                                                taskSearch.CurrentMode.Text = SystemFrm.taskSearch.Com_Mode.SelectedItem.ToString();
+                                                SystemFrm.Instance.Com_Mode.SelectedIndex = (int)channeData.CurrentMode;
+                                                Instance.CurrentMode.Text = SystemFrm.Instance.Com_Mode.SelectedItem.ToString();
                                                 channeData.BootMode = e.reportBuff[7];
-                                                SystemFrm.taskSearch.Com_Boot.SelectedIndex = (int)channeData.BootMode;
-                                                SystemFrm.taskSearch.Com_Language.SelectedIndex = e.reportBuff[14];
+                                                SystemFrm.Instance.Com_Boot.SelectedIndex = (int)channeData.BootMode;
+                                                SystemFrm.Instance.Com_Language.SelectedIndex = e.reportBuff[14];
                                                 if (e.reportBuff[15] == 0x01)
                                                 {
-                                                    SystemFrm.taskSearch.Lock_Switch.Checked = true;
+                                                    SystemFrm.Instance.Lock_Switch.Checked = true;
                                                 }
                                                 else
                                                 {
-                                                    SystemFrm.taskSearch.Lock_Switch.Checked = false;
+                                                    SystemFrm.Instance.Lock_Switch.Checked = false;
                                                 }
 
                                                 // The baud rate is a 32-bit little-endian value in
@@ -280,21 +280,21 @@ namespace SelvoRo.Page
                                                 channeData.Baud = (e.reportBuff[21] << 24) | (e.reportBuff[20] << 16) | (e.reportBuff[19] << 8) | e.reportBuff[18];
                                                 switch (channeData.Baud)
                                                 {
-                                                    case 4800: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 0; break;
-                                                    case 9600: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 1; break;
-                                                    case 14400: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 2; break;
-                                                    case 19200: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 3; break;
-                                                    case 38400: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 4; break;
-                                                    case 56000: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 5; break;
-                                                    case 57600: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 6; break;
-                                                    case 115200: SystemFrm.taskSearch.Com_Baud.SelectedIndex = 7; break;
+                                                    case 4800: SystemFrm.Instance.Com_Baud.SelectedIndex = 0; break;
+                                                    case 9600: SystemFrm.Instance.Com_Baud.SelectedIndex = 1; break;
+                                                    case 14400: SystemFrm.Instance.Com_Baud.SelectedIndex = 2; break;
+                                                    case 19200: SystemFrm.Instance.Com_Baud.SelectedIndex = 3; break;
+                                                    case 38400: SystemFrm.Instance.Com_Baud.SelectedIndex = 4; break;
+                                                    case 56000: SystemFrm.Instance.Com_Baud.SelectedIndex = 5; break;
+                                                    case 57600: SystemFrm.Instance.Com_Baud.SelectedIndex = 6; break;
+                                                    case 115200: SystemFrm.Instance.Com_Baud.SelectedIndex = 7; break;
                                                     default: break;
                                                 }
 
                                                 // Versions are 16-bit values in tenths. 12 shows as
                                                 // "V1.2".
-                                                SystemFrm.taskSearch.SoftwareVer.Text = "V" + ((e.reportBuff[22] + (e.reportBuff[23] << 8)) / 10f).ToString("#0.0");
-                                                SystemFrm.taskSearch.HardwareVer.Text = "V" + ((e.reportBuff[24] + (e.reportBuff[25] << 8)) / 10f).ToString("#0.0");
+                                                SystemFrm.Instance.SoftwareVer.Text = "V" + ((e.reportBuff[22] + (e.reportBuff[23] << 8)) / 10f).ToString("#0.0");
+                                                SystemFrm.Instance.HardwareVer.Text = "V" + ((e.reportBuff[24] + (e.reportBuff[25] << 8)) / 10f).ToString("#0.0");
                                                 RefreshPage();
                                                 ReadProgressBar.Value = 0;
                                                 ReadProgressBar.Visible = false;
@@ -318,11 +318,11 @@ namespace SelvoRo.Page
                                                 TrackBar_Volume.Value = channeData.Volume.Data.Volume;
 
                                                 channeData.Source.Data.Source = e.reportBuff[8];
-                                                for (int i = 0; i < HomeFrm.taskSearch.Source.Length; i++)
+                                                for (int i = 0; i < HomeFrm.Instance.Source.Length; i++)
                                                 {
-                                                    if (HomeFrm.taskSearch.Source[i].TabIndex == channeData.Source.Data.Source)
+                                                    if (HomeFrm.Instance.Source[i].TabIndex == channeData.Source.Data.Source)
                                                     {
-                                                        HomeFrm.taskSearch.Source[i].Checked = true;
+                                                        HomeFrm.Instance.Source[i].Checked = true;
                                                     }
                                                 }
 
@@ -348,11 +348,11 @@ namespace SelvoRo.Page
                                                 {
                                                     if (CurrentPage == 1)
                                                     {
-                                                        HomeFrm.taskSearch.SignalBar[i].Value = e.reportBuff[i + 22];
+                                                        HomeFrm.Instance.SignalBar[i].Value = e.reportBuff[i + 22];
                                                     }
                                                     if (CurrentPage == 2)
                                                     {
-                                                        GainFrm.taskSearch.SignalBar[i].Value = e.reportBuff[i + 22];
+                                                        GainFrm.Instance.SignalBar[i].Value = e.reportBuff[i + 22];
                                                     }
                                                 }
                                             }
@@ -570,23 +570,23 @@ namespace SelvoRo.Page
             {
                 if (channeData.Common[i].Data.Mute == 1)
                 {
-                    GainFrm.taskSearch.Mute[i].BgColor = Color.FromArgb(255, 108, 92);
-                    GainFrm.taskSearch.Mute[i].BgColor2 = Color.FromArgb(255, 134, 121);
-                    GainFrm.taskSearch.Mute[i].ForeColor = Color.FromArgb(216, 205, 204);
+                    GainFrm.Instance.Mute[i].BgColor = Color.FromArgb(255, 108, 92);
+                    GainFrm.Instance.Mute[i].BgColor2 = Color.FromArgb(255, 134, 121);
+                    GainFrm.Instance.Mute[i].ForeColor = Color.FromArgb(216, 205, 204);
                     // The single mute button on the output page takes the colour of the last
                     // channel in the loop, so it ends up showing channel 15's state.
-                    OutFrm.taskSearch.Mute.BgColor = Color.FromArgb(255, 108, 92);
-                    OutFrm.taskSearch.Mute.BgColor2 = Color.FromArgb(255, 134, 121);
-                    OutFrm.taskSearch.Mute.ForeColor = Color.FromArgb(216, 205, 204);
+                    OutFrm.Instance.Mute.BgColor = Color.FromArgb(255, 108, 92);
+                    OutFrm.Instance.Mute.BgColor2 = Color.FromArgb(255, 134, 121);
+                    OutFrm.Instance.Mute.ForeColor = Color.FromArgb(216, 205, 204);
                 }
                 else
                 {
-                    GainFrm.taskSearch.Mute[i].BgColor = Color.FromArgb(40, 40, 40);
-                    GainFrm.taskSearch.Mute[i].BgColor2 = Color.FromArgb(28, 28, 28);
-                    GainFrm.taskSearch.Mute[i].ForeColor = Color.FromArgb(215, 149, 146);
-                    OutFrm.taskSearch.Mute.BgColor = Color.FromArgb(40, 40, 40);
-                    OutFrm.taskSearch.Mute.BgColor2 = Color.FromArgb(28, 28, 28);
-                    OutFrm.taskSearch.Mute.ForeColor = Color.FromArgb(215, 149, 146);
+                    GainFrm.Instance.Mute[i].BgColor = Color.FromArgb(40, 40, 40);
+                    GainFrm.Instance.Mute[i].BgColor2 = Color.FromArgb(28, 28, 28);
+                    GainFrm.Instance.Mute[i].ForeColor = Color.FromArgb(215, 149, 146);
+                    OutFrm.Instance.Mute.BgColor = Color.FromArgb(40, 40, 40);
+                    OutFrm.Instance.Mute.BgColor2 = Color.FromArgb(28, 28, 28);
+                    OutFrm.Instance.Mute.ForeColor = Color.FromArgb(215, 149, 146);
                 }
                 // One common-data packet per channel is queued, 16 in all. The whole Common record
                 // is sent, not just the mute byte.
@@ -602,11 +602,11 @@ namespace SelvoRo.Page
             switch (CurrentPage)
             {
                 case 1:
-                    for (int i = 0; i < HomeFrm.taskSearch.Source.Length; i++)
+                    for (int i = 0; i < HomeFrm.Instance.Source.Length; i++)
                     {
-                        if (HomeFrm.taskSearch.Source[i].TabIndex == channeData.Source.Data.Source)
+                        if (HomeFrm.Instance.Source[i].TabIndex == channeData.Source.Data.Source)
                         {
-                            HomeFrm.taskSearch.Source[i].Checked = true;
+                            HomeFrm.Instance.Source[i].Checked = true;
                         }
                     }
 
@@ -617,38 +617,38 @@ namespace SelvoRo.Page
                     {
                         if (channeData.Common[i].Data.Mute == 1)
                         {
-                            GainFrm.taskSearch.Mute[i].BgColor = Color.FromArgb(255, 108, 92);
-                            GainFrm.taskSearch.Mute[i].BgColor2 = Color.FromArgb(255, 134, 121);
-                            GainFrm.taskSearch.Mute[i].ForeColor = Color.FromArgb(216, 205, 204);
+                            GainFrm.Instance.Mute[i].BgColor = Color.FromArgb(255, 108, 92);
+                            GainFrm.Instance.Mute[i].BgColor2 = Color.FromArgb(255, 134, 121);
+                            GainFrm.Instance.Mute[i].ForeColor = Color.FromArgb(216, 205, 204);
                         }
                         else
                         {
-                            GainFrm.taskSearch.Mute[i].BgColor = Color.FromArgb(40, 40, 40);
-                            GainFrm.taskSearch.Mute[i].BgColor2 = Color.FromArgb(28, 28, 28);
-                            GainFrm.taskSearch.Mute[i].ForeColor = Color.FromArgb(215, 149, 146);
+                            GainFrm.Instance.Mute[i].BgColor = Color.FromArgb(40, 40, 40);
+                            GainFrm.Instance.Mute[i].BgColor2 = Color.FromArgb(28, 28, 28);
+                            GainFrm.Instance.Mute[i].ForeColor = Color.FromArgb(215, 149, 146);
                         }
 
                         if (channeData.Common[i].Data.Phase == 1)
                         {
-                            GainFrm.taskSearch.Phase[i].BgColor = Color.FromArgb(255, 190, 73);
-                            GainFrm.taskSearch.Phase[i].BgColor2 = Color.FromArgb(255, 222, 129);
-                            GainFrm.taskSearch.Phase[i].ForeColor = Color.FromArgb(218, 175, 79);
+                            GainFrm.Instance.Phase[i].BgColor = Color.FromArgb(255, 190, 73);
+                            GainFrm.Instance.Phase[i].BgColor2 = Color.FromArgb(255, 222, 129);
+                            GainFrm.Instance.Phase[i].ForeColor = Color.FromArgb(218, 175, 79);
                         }
                         else
                         {
-                            GainFrm.taskSearch.Phase[i].BgColor = Color.FromArgb(40, 40, 40);
-                            GainFrm.taskSearch.Phase[i].BgColor2 = Color.FromArgb(28, 28, 28);
-                            GainFrm.taskSearch.Phase[i].ForeColor = Color.White;
+                            GainFrm.Instance.Phase[i].BgColor = Color.FromArgb(40, 40, 40);
+                            GainFrm.Instance.Phase[i].BgColor2 = Color.FromArgb(28, 28, 28);
+                            GainFrm.Instance.Phase[i].ForeColor = Color.White;
                         }
 
-                        GainFrm.taskSearch.TrackBars[i].Value = channeData.Common[i].Data.Gain;
-                        GainFrm.taskSearch.Delay[i].Text = (channeData.Common[i].Data.Delay / 10.0f).ToString("0.0") + "ms";
+                        GainFrm.Instance.TrackBars[i].Value = channeData.Common[i].Data.Gain;
+                        GainFrm.Instance.Delay[i].Text = (channeData.Common[i].Data.Delay / 10.0f).ToString("0.0") + "ms";
                     }
                     break;
                 case 3:
-                    SystemFrm.taskSearch.TrackBar_NoiseGate.Value = channeData.Noise.Data.Noise;
-                    SystemFrm.taskSearch.TrackBar_NoiseAttack.Value = channeData.Noise.Data.Attack;
-                    SystemFrm.taskSearch.TrackBar_NoiseRelease.Value = channeData.Noise.Data.Release;
+                    SystemFrm.Instance.TrackBar_NoiseGate.Value = channeData.Noise.Data.Noise;
+                    SystemFrm.Instance.TrackBar_NoiseAttack.Value = channeData.Noise.Data.Attack;
+                    SystemFrm.Instance.TrackBar_NoiseRelease.Value = channeData.Noise.Data.Release;
                     break;
                 default:
                     // Pages 4 to 19 are the 16 output pages, and page number minus 4 gives the
@@ -658,55 +658,55 @@ namespace SelvoRo.Page
 
                     if (channeData.Common[ch].Data.Mute == 1)
                     {
-                        OutFrm.taskSearch.Mute.BgColor = Color.FromArgb(255, 108, 92);
-                        OutFrm.taskSearch.Mute.BgColor2 = Color.FromArgb(255, 134, 121);
-                        OutFrm.taskSearch.Mute.ForeColor = Color.FromArgb(216, 205, 204);
+                        OutFrm.Instance.Mute.BgColor = Color.FromArgb(255, 108, 92);
+                        OutFrm.Instance.Mute.BgColor2 = Color.FromArgb(255, 134, 121);
+                        OutFrm.Instance.Mute.ForeColor = Color.FromArgb(216, 205, 204);
                     }
                     else
                     {
-                        OutFrm.taskSearch.Mute.BgColor = Color.FromArgb(40, 40, 40);
-                        OutFrm.taskSearch.Mute.BgColor2 = Color.FromArgb(28, 28, 28);
-                        OutFrm.taskSearch.Mute.ForeColor = Color.FromArgb(215, 149, 146);
+                        OutFrm.Instance.Mute.BgColor = Color.FromArgb(40, 40, 40);
+                        OutFrm.Instance.Mute.BgColor2 = Color.FromArgb(28, 28, 28);
+                        OutFrm.Instance.Mute.ForeColor = Color.FromArgb(215, 149, 146);
                     }
 
                     if (channeData.Common[ch].Data.Phase == 1)
                     {
-                        OutFrm.taskSearch.Phase.BgColor = Color.FromArgb(255, 190, 73);
-                        OutFrm.taskSearch.Phase.BgColor2 = Color.FromArgb(255, 222, 129);
-                        OutFrm.taskSearch.Phase.ForeColor = Color.FromArgb(218, 175, 79);
+                        OutFrm.Instance.Phase.BgColor = Color.FromArgb(255, 190, 73);
+                        OutFrm.Instance.Phase.BgColor2 = Color.FromArgb(255, 222, 129);
+                        OutFrm.Instance.Phase.ForeColor = Color.FromArgb(218, 175, 79);
                     }
                     else
                     {
-                        OutFrm.taskSearch.Phase.BgColor = Color.FromArgb(40, 40, 40);
-                        OutFrm.taskSearch.Phase.BgColor2 = Color.FromArgb(28, 28, 28);
-                        OutFrm.taskSearch.Phase.ForeColor = Color.White;
+                        OutFrm.Instance.Phase.BgColor = Color.FromArgb(40, 40, 40);
+                        OutFrm.Instance.Phase.BgColor2 = Color.FromArgb(28, 28, 28);
+                        OutFrm.Instance.Phase.ForeColor = Color.White;
                     }
 
-                    OutFrm.taskSearch.TrackBar_Gain.Value = channeData.Common[ch].Data.Gain;
-                    OutFrm.taskSearch.TrackBar_Delay.Value = (int)channeData.Common[ch].Data.Delay;
-                    OutFrm.taskSearch.TrackBar_Axe.Value = channeData.Gain[ch].Data.Axe;
-                    OutFrm.taskSearch.TrackBar_Mic.Value = channeData.Gain[ch].Data.Mic;
-                    OutFrm.taskSearch.TrackBar_Music.Value = channeData.Music[ch].Data.Music;
+                    OutFrm.Instance.TrackBar_Gain.Value = channeData.Common[ch].Data.Gain;
+                    OutFrm.Instance.TrackBar_Delay.Value = (int)channeData.Common[ch].Data.Delay;
+                    OutFrm.Instance.TrackBar_Axe.Value = channeData.Gain[ch].Data.Axe;
+                    OutFrm.Instance.TrackBar_Mic.Value = channeData.Gain[ch].Data.Mic;
+                    OutFrm.Instance.TrackBar_Music.Value = channeData.Music[ch].Data.Music;
 
                     for (int i = 0; i < 12; i++)
                     {
                         this.Invoke(new EventHandler(delegate (object sender, EventArgs e)
                         {
-                            OutFrm.taskSearch.TrackBars[i].Value = channeData.EQ[ch].Data[i].Gain;
-                            OutFrm.taskSearch.Frequency[i].Text = channeData.EQ[ch].Data[i].Freq.ToString();
+                            OutFrm.Instance.TrackBars[i].Value = channeData.EQ[ch].Data[i].Gain;
+                            OutFrm.Instance.Frequency[i].Text = channeData.EQ[ch].Data[i].Freq.ToString();
                             // Each field is set and then given a simulated Enter key, so the
                             // output page runs its own handling of the new text, as if the user
                             // had typed it.
-                            OutFrm.taskSearch.Freq_PreviewKeyDown(OutFrm.taskSearch.Frequency[i], new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                            OutFrm.Instance.Freq_PreviewKeyDown(OutFrm.Instance.Frequency[i], new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
                             // The stored Q is an index into Communal.m_nQ, whose entry is shown
                             // divided by 10.
-                            OutFrm.taskSearch.QValue[i].Text = (Communal.m_nQ[channeData.EQ[ch].Data[i].Q] / 10.0).ToString();
-                            OutFrm.taskSearch.QValue_PreviewKeyDown(OutFrm.taskSearch.QValue[i], new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                            OutFrm.Instance.QValue[i].Text = (Communal.m_nQ[channeData.EQ[ch].Data[i].Q] / 10.0).ToString();
+                            OutFrm.Instance.QValue_PreviewKeyDown(OutFrm.Instance.QValue[i], new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
                             switch (channeData.EQ[ch].Data[i].Type)
                             {
-                                case 0x00:OutFrm.taskSearch.PType[i].Checked = true;break;
-                                case 0x01:OutFrm.taskSearch.LsType[i].Checked = true;break;
-                                case 0x02:OutFrm.taskSearch.HsType[i].Checked = true;break;
+                                case 0x00:OutFrm.Instance.PType[i].Checked = true;break;
+                                case 0x01:OutFrm.Instance.LsType[i].Checked = true;break;
+                                case 0x02:OutFrm.Instance.HsType[i].Checked = true;break;
                                 default:break;
                             }
                         }));
@@ -714,14 +714,14 @@ namespace SelvoRo.Page
                     
                     // Stored compressor values are offsets. Attack is shown plus 5, threshold
                     // minus 80 and ratio plus 1, so a threshold of 80 displays as 0.
-                    OutFrm.taskSearch.Attack.Text = ((channeData.Compressor[ch].Data.Attack) + 5).ToString();
-                    OutFrm.taskSearch.Attack_PreviewKeyDown(OutFrm.taskSearch.Attack, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                    OutFrm.Instance.Attack.Text = ((channeData.Compressor[ch].Data.Attack) + 5).ToString();
+                    OutFrm.Instance.Attack_PreviewKeyDown(OutFrm.Instance.Attack, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
                     // Release is an index into Communal.ReStringe, not a time value.
-                    OutFrm.taskSearch.Release.Text = Communal.ReStringe[(int)channeData.Compressor[ch].Data.Release];
-                    OutFrm.taskSearch.Threshold.Text = (channeData.Compressor[ch].Data.Threshold - 80).ToString();
-                    OutFrm.taskSearch.Threshold_PreviewKeyDown(OutFrm.taskSearch.Threshold, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
-                    OutFrm.taskSearch.Rat.Text = (channeData.Compressor[ch].Data.Rate + 1).ToString();
-                    OutFrm.taskSearch.Ratio_PreviewKeyDown(OutFrm.taskSearch.Rat, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                    OutFrm.Instance.Release.Text = Communal.ReStringe[(int)channeData.Compressor[ch].Data.Release];
+                    OutFrm.Instance.Threshold.Text = (channeData.Compressor[ch].Data.Threshold - 80).ToString();
+                    OutFrm.Instance.Threshold_PreviewKeyDown(OutFrm.Instance.Threshold, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                    OutFrm.Instance.Rat.Text = (channeData.Compressor[ch].Data.Rate + 1).ToString();
+                    OutFrm.Instance.Ratio_PreviewKeyDown(OutFrm.Instance.Rat, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
 
                     // The filter combo box index is HT × 4 + HS. HT = 1 with HS = 2 selects item
                     // 6. Pairs outside 0–2 and 0–3 leave the selection unchanged.
@@ -730,75 +730,75 @@ namespace SelvoRo.Page
                         case 0:
                             switch (channeData.Xover[ch].Data.HS)
                             {
-                                case 0: OutFrm.taskSearch.HPFType.SelectedIndex = 0;break;
-                                case 1: OutFrm.taskSearch.HPFType.SelectedIndex = 1;break;
-                                case 2: OutFrm.taskSearch.HPFType.SelectedIndex = 2;break;
-                                case 3: OutFrm.taskSearch.HPFType.SelectedIndex = 3;break;
+                                case 0: OutFrm.Instance.HPFType.SelectedIndex = 0;break;
+                                case 1: OutFrm.Instance.HPFType.SelectedIndex = 1;break;
+                                case 2: OutFrm.Instance.HPFType.SelectedIndex = 2;break;
+                                case 3: OutFrm.Instance.HPFType.SelectedIndex = 3;break;
                                 default:break;
                             }
                             break;
                         case 1:
                             switch (channeData.Xover[ch].Data.HS)
                             {
-                                case 0: OutFrm.taskSearch.HPFType.SelectedIndex = 4;break;
-                                case 1: OutFrm.taskSearch.HPFType.SelectedIndex = 5;break;
-                                case 2: OutFrm.taskSearch.HPFType.SelectedIndex = 6;break;
-                                case 3: OutFrm.taskSearch.HPFType.SelectedIndex = 7;break;
+                                case 0: OutFrm.Instance.HPFType.SelectedIndex = 4;break;
+                                case 1: OutFrm.Instance.HPFType.SelectedIndex = 5;break;
+                                case 2: OutFrm.Instance.HPFType.SelectedIndex = 6;break;
+                                case 3: OutFrm.Instance.HPFType.SelectedIndex = 7;break;
                                 default:break;
                             }
                             break;
                         case 2:
                             switch (channeData.Xover[ch].Data.HS)
                             {
-                                case 0: OutFrm.taskSearch.HPFType.SelectedIndex = 8;break;
-                                case 1: OutFrm.taskSearch.HPFType.SelectedIndex = 9;break;
-                                case 2: OutFrm.taskSearch.HPFType.SelectedIndex = 10;break;
-                                case 3: OutFrm.taskSearch.HPFType.SelectedIndex = 11;break;
+                                case 0: OutFrm.Instance.HPFType.SelectedIndex = 8;break;
+                                case 1: OutFrm.Instance.HPFType.SelectedIndex = 9;break;
+                                case 2: OutFrm.Instance.HPFType.SelectedIndex = 10;break;
+                                case 3: OutFrm.Instance.HPFType.SelectedIndex = 11;break;
                                 default:break;
                             }
                             break;
                         default:break;
                     }
-                    OutFrm.taskSearch.HPFFreq.Text = channeData.Xover[ch].Data.HPF.ToString();
-                    OutFrm.taskSearch.XoverFreq_PreviewKeyDown(OutFrm.taskSearch.HPFFreq, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                    OutFrm.Instance.HPFFreq.Text = channeData.Xover[ch].Data.HPF.ToString();
+                    OutFrm.Instance.XoverFreq_PreviewKeyDown(OutFrm.Instance.HPFFreq, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
 
                     switch (channeData.Xover[ch].Data.LT)
                     {
                         case 0:
                             switch (channeData.Xover[ch].Data.LS)
                             {
-                                case 0: OutFrm.taskSearch.LPFType.SelectedIndex = 0;break;
-                                case 1: OutFrm.taskSearch.LPFType.SelectedIndex = 1;break;
-                                case 2: OutFrm.taskSearch.LPFType.SelectedIndex = 2;break;
-                                case 3: OutFrm.taskSearch.LPFType.SelectedIndex = 3;break;
+                                case 0: OutFrm.Instance.LPFType.SelectedIndex = 0;break;
+                                case 1: OutFrm.Instance.LPFType.SelectedIndex = 1;break;
+                                case 2: OutFrm.Instance.LPFType.SelectedIndex = 2;break;
+                                case 3: OutFrm.Instance.LPFType.SelectedIndex = 3;break;
                                 default:break;
                             }
                             break;
                         case 1:
                             switch (channeData.Xover[ch].Data.LS)
                             {
-                                case 0: OutFrm.taskSearch.LPFType.SelectedIndex = 4;break;
-                                case 1: OutFrm.taskSearch.LPFType.SelectedIndex = 5;break;
-                                case 2: OutFrm.taskSearch.LPFType.SelectedIndex = 6;break;
-                                case 3: OutFrm.taskSearch.LPFType.SelectedIndex = 7;break;
+                                case 0: OutFrm.Instance.LPFType.SelectedIndex = 4;break;
+                                case 1: OutFrm.Instance.LPFType.SelectedIndex = 5;break;
+                                case 2: OutFrm.Instance.LPFType.SelectedIndex = 6;break;
+                                case 3: OutFrm.Instance.LPFType.SelectedIndex = 7;break;
                                 default:break;
                             }
                             break;
                         case 2:
                             switch (channeData.Xover[ch].Data.LS)
                             {
-                                case 0: OutFrm.taskSearch.LPFType.SelectedIndex = 8;break;
-                                case 1: OutFrm.taskSearch.LPFType.SelectedIndex = 9;break;
-                                case 2: OutFrm.taskSearch.LPFType.SelectedIndex = 10;break;
-                                case 3: OutFrm.taskSearch.LPFType.SelectedIndex = 11;break;
+                                case 0: OutFrm.Instance.LPFType.SelectedIndex = 8;break;
+                                case 1: OutFrm.Instance.LPFType.SelectedIndex = 9;break;
+                                case 2: OutFrm.Instance.LPFType.SelectedIndex = 10;break;
+                                case 3: OutFrm.Instance.LPFType.SelectedIndex = 11;break;
                                 default:break;
                             }
                             break;
                         default:break;
                     }
 
-                    OutFrm.taskSearch.LPFFreq.Text = channeData.Xover[ch].Data.LPF.ToString();
-                    OutFrm.taskSearch.XoverFreq_PreviewKeyDown(OutFrm.taskSearch.LPFFreq, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
+                    OutFrm.Instance.LPFFreq.Text = channeData.Xover[ch].Data.LPF.ToString();
+                    OutFrm.Instance.XoverFreq_PreviewKeyDown(OutFrm.Instance.LPFFreq, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
                     break;
             }
         }

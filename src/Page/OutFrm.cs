@@ -14,7 +14,7 @@ namespace SelvoRo.Page
     /// </summary>
     public class OutFrm : Form
     {
-        public static OutFrm taskSearch = null;
+        public static OutFrm Instance = null;
         /// <summary>
         /// 当前输出通道 0-15
         /// </summary>
@@ -28,7 +28,7 @@ namespace SelvoRo.Page
         public OutFrm()
         {
             InitializeComponent();
-            taskSearch = this;
+            Instance = this;
         }
 
         #region 发送

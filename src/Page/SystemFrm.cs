@@ -11,7 +11,7 @@ namespace SelvoRo.Page
     /// </summary>
     public class SystemFrm : Form
     {
-        public static SystemFrm taskSearch = null;
+        public static SystemFrm Instance = null;
         /// <summary>
         /// 波特率, 顺序与 MainFrm 的系统数据回复相同
         /// </summary>
@@ -20,7 +20,7 @@ namespace SelvoRo.Page
         public SystemFrm()
         {
             InitializeComponent();
-            taskSearch = this;
+            Instance = this;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace SelvoRo.Page
             if (!SendData.IsPass)
                 return;
             MainFrm.channeData.CurrentMode = (byte)Com_Mode.SelectedIndex;
-            MainFrm.taskSearch.CurrentMode.Text = Com_Mode.SelectedItem.ToString();
+            MainFrm.Instance.CurrentMode.Text = Com_Mode.SelectedItem.ToString();
             MainFrm.channeData.IsCall = true;
             SendData.IsPass = false;
             SendData.DeviceReadWrite(0xE1, 0x01, MainFrm.channeData.CurrentMode, 0x00, 0x00, 0x00);

@@ -931,7 +931,7 @@ namespace SelvoRo.Page
         {
             if (MainFrm.hid.Opened == true)
             {
-                MainFrm.taskSearch.CloseDeviceEVent();
+                MainFrm.Instance.CloseDeviceEVent();
             }
             if (hidUpdata.Opened == true)
             {

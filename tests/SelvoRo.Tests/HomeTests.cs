@@ -13,7 +13,7 @@ namespace SelvoRo.Tests
             App.ClearFrames();
             int code = App.Ui(() =>
             {
-                var source = HomeFrm.taskSearch.Source[HomeFrm.taskSearch.Source[0].Checked ? 2 : 0];
+                var source = HomeFrm.Instance.Source[HomeFrm.Instance.Source[0].Checked ? 2 : 0];
                 source.PerformClick();
                 return source.TabIndex;
             });
@@ -28,7 +28,7 @@ namespace SelvoRo.Tests
             App.ShowPage("Bt_Home");
             App.Receive(0x06, 0xA1, b => { for (int i = 0; i < 16; i++) b[22 + i] = (byte)(i * 6); });
             for (int i = 0; i < 16; i++)
-                Assert.Equal(i * 6, App.Ui(() => HomeFrm.taskSearch.SignalBar[i].Value));
+                Assert.Equal(i * 6, App.Ui(() => HomeFrm.Instance.SignalBar[i].Value));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace SelvoRo.Tests
             byte[] xover = App.Device.Record(mode, 0x03, (byte)ch), common = App.Device.Record(mode, 0x00, (byte)ch);
             App.Ui(() =>
             {
-                OutFrm page = OutFrm.taskSearch;
+                OutFrm page = OutFrm.Instance;
                 Assert.Equal(ch, OutFrm.Channel);
                 Assert.Equal(Word(common, 0), page.TrackBar_Gain.Value);
                 for (int k = 0; k < 12; k++)
@@ -58,7 +58,7 @@ namespace SelvoRo.Tests
         {
             App.Connect();
             App.ShowPage("Bt_Out2");
-            OutFrm page = OutFrm.taskSearch;
+            OutFrm page = OutFrm.Instance;
             byte[] before = (byte[])App.Device.Record(App.Device.Mode, 0x08, 1).Clone();
             App.Key(page.Frequency[4], "25000", Keys.Enter);
             App.Key(page.QValue[4], "4.4", Keys.Enter);

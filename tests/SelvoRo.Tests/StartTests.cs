@@ -30,7 +30,7 @@ namespace SelvoRo.Tests
             App.Ui(() =>
             {
                 Assert.Equal(1, App.Form.CurrentPage);
-                Assert.Same(HomeFrm.taskSearch, App.Get<Control>(App.Form, "Page").Controls[0]);
+                Assert.Same(HomeFrm.Instance, App.Get<Control>(App.Form, "Page").Controls[0]);
                 Color active = Pixel((Image)typeof(MainFrm).Assembly.GetType("SelvoRo.Properties.Resources").GetProperty("Active", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null));
                 Assert.Equal(active, Pixel(App.Form.Bt_Home.Image));
                 Assert.NotEqual(active, Pixel(App.Form.Bt_Gain.Image));
