@@ -133,7 +133,7 @@ namespace SelvoRo.Page
                     byte CRC = 0;
                     for (int i = 0; i < 62; i++)
                     {
-                        CRC ^= (byte)(e.reportBuff[i]);
+                        CRC ^= e.reportBuff[i];
                     }
 
                     // The checksum covers bytes 0 to 61 XORed together, then folds in its own
@@ -167,36 +167,36 @@ namespace SelvoRo.Page
                                                 // arrays. Multi-byte fields are little-endian: bytes
                                                 // 14 and 15 make low plus high × 256, so 0xE8 and
                                                 // 0x03 give 1000.
-                                                byte Channel_17 = e.reportBuff[6];
-                                                channeData.Music[Channel_17].Data.Music = (UInt16)(e.reportBuff[14] + (e.reportBuff[15] << 8));
+                                                byte Channel = e.reportBuff[6];
+                                                channeData.Music[Channel].Data.Music = (UInt16)(e.reportBuff[14] + (e.reportBuff[15] << 8));
                                             }
                                             ));
                                             break;
                                         case 0x10://单通道数据回复
                                             this.Invoke(new EventHandler(delegate (object send1, EventArgs args1)
                                             {
-                                                byte Channel_16 = e.reportBuff[6];
-                                                channeData.Common[Channel_16].Data.Gain = (UInt16)(e.reportBuff[14] + (e.reportBuff[15] << 8));
-                                                channeData.Common[Channel_16].Data.Mute = e.reportBuff[16];
-                                                channeData.Common[Channel_16].Data.Phase = e.reportBuff[17];
+                                                byte Channel = e.reportBuff[6];
+                                                channeData.Common[Channel].Data.Gain = (UInt16)(e.reportBuff[14] + (e.reportBuff[15] << 8));
+                                                channeData.Common[Channel].Data.Mute = e.reportBuff[16];
+                                                channeData.Common[Channel].Data.Phase = e.reportBuff[17];
                                                 // Delay is a 32-bit little-endian value in bytes 18
                                                 // to 21. It is shown elsewhere as Delay / 10 ms, so
                                                 // 125 displays as "12.5ms".
-                                                channeData.Common[Channel_16].Data.Delay = (uint)e.reportBuff[18] + ((uint)e.reportBuff[19] << 8) + ((uint)e.reportBuff[20] << 16) + ((uint)e.reportBuff[21] << 24);
+                                                channeData.Common[Channel].Data.Delay = (uint)e.reportBuff[18] + ((uint)e.reportBuff[19] << 8) + ((uint)e.reportBuff[20] << 16) + ((uint)e.reportBuff[21] << 24);
 
-                                                channeData.Xover[Channel_16].Data.HPF = (UInt16)(e.reportBuff[22] + (e.reportBuff[23] << 8));
-                                                channeData.Xover[Channel_16].Data.HT = e.reportBuff[24];
-                                                channeData.Xover[Channel_16].Data.HS = e.reportBuff[25];
-                                                channeData.Xover[Channel_16].Data.LPF = (UInt16)(e.reportBuff[26] + (e.reportBuff[27] << 8));
-                                                channeData.Xover[Channel_16].Data.LT = e.reportBuff[28];
-                                                channeData.Xover[Channel_16].Data.LS = e.reportBuff[29];
-                                                channeData.Compressor[Channel_16].Data.Threshold = (UInt16)(e.reportBuff[30] + (e.reportBuff[31] << 8));
-                                                channeData.Compressor[Channel_16].Data.Attack = e.reportBuff[32];
-                                                channeData.Compressor[Channel_16].Data.Release = e.reportBuff[33];
-                                                channeData.Compressor[Channel_16].Data.Rate = (byte)e.reportBuff[34];
+                                                channeData.Xover[Channel].Data.HPF = (UInt16)(e.reportBuff[22] + (e.reportBuff[23] << 8));
+                                                channeData.Xover[Channel].Data.HT = e.reportBuff[24];
+                                                channeData.Xover[Channel].Data.HS = e.reportBuff[25];
+                                                channeData.Xover[Channel].Data.LPF = (UInt16)(e.reportBuff[26] + (e.reportBuff[27] << 8));
+                                                channeData.Xover[Channel].Data.LT = e.reportBuff[28];
+                                                channeData.Xover[Channel].Data.LS = e.reportBuff[29];
+                                                channeData.Compressor[Channel].Data.Threshold = (UInt16)(e.reportBuff[30] + (e.reportBuff[31] << 8));
+                                                channeData.Compressor[Channel].Data.Attack = e.reportBuff[32];
+                                                channeData.Compressor[Channel].Data.Release = e.reportBuff[33];
+                                                channeData.Compressor[Channel].Data.Rate = e.reportBuff[34];
 
-                                                channeData.Gain[Channel_16].Data.Mic = (UInt16)(e.reportBuff[48] + (e.reportBuff[49] << 8));
-                                                channeData.Gain[Channel_16].Data.Axe = (UInt16)(e.reportBuff[50] + (e.reportBuff[51] << 8));
+                                                channeData.Gain[Channel].Data.Mic = (UInt16)(e.reportBuff[48] + (e.reportBuff[49] << 8));
+                                                channeData.Gain[Channel].Data.Axe = (UInt16)(e.reportBuff[50] + (e.reportBuff[51] << 8));
                                             }
                                             ));
                                             break;
@@ -220,7 +220,7 @@ namespace SelvoRo.Page
                                                             channeData.EQ[Channel].Data[i].Freq = (UInt16)(e.reportBuff[14 + (i * 8)] + (e.reportBuff[15 + (i * 8)] << 8));
                                                             channeData.EQ[Channel].Data[i].Gain = (UInt16)(e.reportBuff[16 + i * 8] + (e.reportBuff[17 + i * 8] << 8));
                                                             channeData.EQ[Channel].Data[i].Q = (UInt16)(e.reportBuff[18 + i * 8] + (e.reportBuff[19 + i * 8] << 8));
-                                                            channeData.EQ[Channel].Data[i].Type = (byte)e.reportBuff[21 + (i * 8)];
+                                                            channeData.EQ[Channel].Data[i].Type = e.reportBuff[21 + (i * 8)];
                                                         }
                                                     }
                                                     ));
@@ -235,7 +235,7 @@ namespace SelvoRo.Page
                                                             channeData.EQ[Channel].Data[i + 6].Freq = (UInt16)(e.reportBuff[14 + (i * 8)] + (e.reportBuff[15 + (i * 8)] << 8));
                                                             channeData.EQ[Channel].Data[i + 6].Gain = (UInt16)(e.reportBuff[16 + (i * 8)] + (e.reportBuff[17 + (i * 8)] << 8));
                                                             channeData.EQ[Channel].Data[i + 6].Q = (UInt16)(e.reportBuff[18 + (i * 8)] + (e.reportBuff[19 + (i * 8)] << 8));
-                                                            channeData.EQ[Channel].Data[i + 6].Type = (byte)e.reportBuff[21 + (i * 8)];
+                                                            channeData.EQ[Channel].Data[i + 6].Type = e.reportBuff[21 + (i * 8)];
                                                         }
                                                     }
                                                     ));
@@ -260,10 +260,10 @@ namespace SelvoRo.Page
                                                 // straight into the combo boxes. A value past the
                                                 // item count throws, and the enclosing catch drops
                                                 // the rest of this reply.
-                                                SystemFrm.Instance.Com_Mode.SelectedIndex = (int)channeData.CurrentMode;
+                                                SystemFrm.Instance.Com_Mode.SelectedIndex = channeData.CurrentMode;
                                                 Instance.CurrentMode.Text = SystemFrm.Instance.Com_Mode.SelectedItem.ToString();
                                                 channeData.BootMode = e.reportBuff[7];
-                                                SystemFrm.Instance.Com_Boot.SelectedIndex = (int)channeData.BootMode;
+                                                SystemFrm.Instance.Com_Boot.SelectedIndex = channeData.BootMode;
                                                 SystemFrm.Instance.Com_Language.SelectedIndex = e.reportBuff[14];
                                                 if (e.reportBuff[15] == 0x01)
                                                 {
@@ -717,7 +717,7 @@ namespace SelvoRo.Page
                     OutFrm.Instance.Attack.Text = ((channeData.Compressor[ch].Data.Attack) + 5).ToString();
                     OutFrm.Instance.Attack_PreviewKeyDown(OutFrm.Instance.Attack, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
                     // Release is an index into Communal.ReStringe, not a time value.
-                    OutFrm.Instance.Release.Text = Communal.ReStringe[(int)channeData.Compressor[ch].Data.Release];
+                    OutFrm.Instance.Release.Text = Communal.ReStringe[channeData.Compressor[ch].Data.Release];
                     OutFrm.Instance.Threshold.Text = (channeData.Compressor[ch].Data.Threshold - 80).ToString();
                     OutFrm.Instance.Threshold_PreviewKeyDown(OutFrm.Instance.Threshold, new System.Windows.Forms.PreviewKeyDownEventArgs(Keys.Enter));
                     OutFrm.Instance.Rat.Text = (channeData.Compressor[ch].Data.Rate + 1).ToString();
