@@ -18,9 +18,9 @@ namespace SelvoRo.Page
         nint hidPtr;
         private static ulong TimerTime = 20;
         private ulong TimeoutDelay = 100;
-        private byte COMMHEAD1 = 0xB8;
-        private byte COMMHEAD2 = 0x8B;
-        private byte COMMEND = 0X0D;
+        private const byte COMMHEAD1 = 0xB8;
+        private const byte COMMHEAD2 = 0x8B;
+        private const byte COMMEND = 0X0D;
         
 
         struct WorkDatastruct
@@ -183,7 +183,6 @@ namespace SelvoRo.Page
             byte checkDataAdd = mWorkData.SourceDataByte[length - 8];
             byte dataXor = mWorkData.SourceDataByte[length - 6];
             byte dataAdd = mWorkData.SourceDataByte[length - 4];
-            byte[] modeTpye = new byte[255];
             byte fileXor;
             byte fileAdd;
             uint mSend;
@@ -333,8 +332,7 @@ namespace SelvoRo.Page
         /// </summary>
         protected void hid_DataReceivedUpData(object sender, report e)
         {
-            byte[] mreport = new byte[e.reportBuff.Length];
-            mreport = e.reportBuff;
+            byte[] mreport = e.reportBuff;
             if (mreport.Length >= (mreport[4] + 7))
             {
                 if ((mreport[0] == 0xBB) && (mreport[1] == 0xCC) && (mreport[mreport[4] + 6] == 0x0D))
@@ -384,8 +382,7 @@ namespace SelvoRo.Page
             {
                 PB_DownloadProgress.Value = (int)mpp;
                 PB_DownloadProgress.ForeColor = mcolor;
-                string strrr = mpp.ToString("0.00") + "%";
-                LB_Downloadprcent.Text = strrr;
+                LB_Downloadprcent.Text = mpp.ToString("0.00") + "%";
                 int charInd = rtb_Log.GetFirstCharIndexFromLine(mWorkData.DownLoadLine);
                 string L2 = rtb_Log.Lines[mWorkData.DownLoadLine - 1];
             }));
@@ -625,12 +622,12 @@ namespace SelvoRo.Page
             LastDataLength = _serialstruct.Length % _serialstruct.PackLength;
             if (LastDataLength == 0)
             {
-                TotalPack = (int)(_serialstruct.Length / _serialstruct.PackLength);
+                TotalPack = _serialstruct.Length / _serialstruct.PackLength;
                 mProcessvalestep = 100.0 / (TotalPack + 3);
             }
             else
             {
-                TotalPack = (int)(_serialstruct.Length / _serialstruct.PackLength + 1);
+                TotalPack = _serialstruct.Length / _serialstruct.PackLength + 1;
                 mProcessvalestep = 100.0 / (TotalPack + 3);
             }
             // The buffer is 64 bytes, which is one full 52-byte packet plus its 12 framing bytes.
@@ -685,7 +682,7 @@ namespace SelvoRo.Page
                         SendBuffbyte[13] = ((byte)(((_serialstruct.PackLength) & 0xFF000000) >> 24));
                         // The flag is cleared before sending, so an ACK that comes at once is
                         // kept.
-                        mWorkData.DownLoadReceiveAckFlag = 0;
+                        mWorkData.DownLoadReceiveAckFlag = WaitReceive;
                         // The header goes out as type 1 with 14 bytes. Bytes 0-3 are not set here,
                         // so they keep whatever the buffer already held.
                         UartDataSend(1, 1, SendBuffbyte, 14);
@@ -871,11 +868,11 @@ namespace SelvoRo.Page
                             TimeSpan ts = mWorkData.afterDT.Subtract(mWorkData.beforDT);
                             if (MainFrm.channeData.Language == 0)
                             {
-                                SetPrintLog(Color.Green, "用时：" + ts.TotalSeconds.ToString("0.00") + "s"); ;
+                                SetPrintLog(Color.Green, "用时：" + ts.TotalSeconds.ToString("0.00") + "s");
                             }
                             else
                             {
-                                SetPrintLog(Color.Green, "Time consumption：" + ts.TotalSeconds.ToString("0.00") + "s"); ;
+                                SetPrintLog(Color.Green, "Time consumption：" + ts.TotalSeconds.ToString("0.00") + "s");
                             }
 
                             DownLoadState(true);
@@ -897,8 +894,8 @@ namespace SelvoRo.Page
         {
             ushort i = 0;
             byte[] SendBuffbyte = new byte[20];
-            SendBuffbyte[0] = 0XB8;
-            SendBuffbyte[1] = 0X8B;
+            SendBuffbyte[0] = COMMHEAD1;
+            SendBuffbyte[1] = COMMHEAD2;
             SendBuffbyte[2] = 0X00;
             SendBuffbyte[3] = 0X04;
             SendBuffbyte[4] = 0X0C;
@@ -919,7 +916,7 @@ namespace SelvoRo.Page
                 SendBuffbyte[13 + 5] ^= SendBuffbyte[i];
             }
             SendBuffbyte[13 + 5] = ((byte)((SendBuffbyte[13 + 5] & 0xFF) ^ ((SendBuffbyte[13 + 5] & 0xFF) >> 3)));
-            SendBuffbyte[14 + 5] = 0X0D;
+            SendBuffbyte[14 + 5] = COMMEND;
             report mreport = new report(0, SendBuffbyte);
             hidUpdata.Write(mreport);
         }
