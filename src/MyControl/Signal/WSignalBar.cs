@@ -213,7 +213,7 @@ namespace SelvoRo.MyControl.Signal
         {
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
             DrawOutBorder(e.Graphics);
-            DrawArticle(e.Graphics);
+            DrawSignal(e.Graphics);
             DrawBlock(e.Graphics);
         }
 
@@ -228,9 +228,9 @@ namespace SelvoRo.MyControl.Signal
         private void DrawBlock(Graphics gp)
         {
             brush = new LinearGradientBrush(this.ClientRectangle, _BlockGradualColor, _BlockColor, LinearGradientMode.Vertical);
-            float hg = ((Panel.Height) - ((float)Panel.Height / (float)(MaxValue - MinValue))* (Value - MinValue))-8;
+            float hg = ((Panel.Height) - ((float)Panel.Height / (MaxValue - MinValue))* (Value - MinValue))-8;
             if (hg <= 0)
-                hg = ((float)Panel.Height / (float)(MaxValue - MinValue));
+                hg = ((float)Panel.Height / (MaxValue - MinValue));
 
             if (hg < Old)
             {
@@ -244,14 +244,14 @@ namespace SelvoRo.MyControl.Signal
             brush.Dispose();
         }
 
-        private void DrawArticle(Graphics gp, float hg = 0.0f)
+        private void DrawSignal(Graphics gp, float hg = 0.0f)
         {
             Brush brush = new LinearGradientBrush(this.ClientRectangle, _SignalGradualColor, _SignalColor, LinearGradientMode.Vertical);
-            hg = (Panel.Height) - ((float)Panel.Height / (float)(MaxValue - MinValue) * (Value - MinValue));
+            hg = (Panel.Height) - ((float)Panel.Height / (MaxValue - MinValue) * (Value - MinValue));
             if (hg <= 0)
-                hg = ((float)Panel.Height / (float)(MaxValue - MinValue));
+                hg = ((float)Panel.Height / (MaxValue - MinValue));
             if (hg >= Panel.Height)
-                hg = Panel.Height+((float)Panel.Height / (float)(MaxValue - MinValue));
+                hg = Panel.Height+((float)Panel.Height / (MaxValue - MinValue));
 
             gp.FillRectangle(brush, 1, hg, Panel.Width - 3, Panel.Height);
             brush.Dispose();
